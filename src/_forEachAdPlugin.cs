@@ -18,6 +18,7 @@ public class _forEachAdPlugin : MonoBehaviour {
 		_appLovin.InitAppLovin (gameMode);
 		AddTestDevices ();
 		SetupTestIds (); 
+		InitAds ();
 		LoadAll ();
 		InitStartApp ();
 		Debug.Log("Awake");
@@ -127,6 +128,10 @@ public class _forEachAdPlugin : MonoBehaviour {
 	}
 
 	private void InitBannerTop(){
+		Debug.Log ("Banner Top For IOS");
+		bannerTop = new BannerView (bannerIOS, AdSize.Banner, AdPosition.Top);
+		AdRequest request = GetRequest ();
+		bannerTop.LoadAd (request);
 	}
 
 	private void InitBannerLeft(){
