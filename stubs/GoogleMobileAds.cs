@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
-namespace GoogleMobileAds { }
-
 namespace GoogleMobileAds.Common { }
 
 namespace GoogleMobileAds.Api {
@@ -42,7 +40,6 @@ namespace GoogleMobileAds.Api {
 
 	public class BannerView {
 		public string adUnitId;
-		public AdSize size;
 		public AdPosition position;
 		public AdRequest request;
 		public bool loaded, shown;
@@ -51,7 +48,6 @@ namespace GoogleMobileAds.Api {
 
 		public BannerView (string adUnitId, AdSize size, AdPosition position) {
 			this.adUnitId = adUnitId;
-			this.size = size;
 			this.position = position;
 		}
 
@@ -64,7 +60,7 @@ namespace GoogleMobileAds.Api {
 		public void LoadAd (AdRequest request) {
 			this.request = request;
 			loaded = AdRequest.Fills (adUnitId);
-			if (!loaded) unheard = new AdFailedToLoadEventArgs { Message = "No fill for " + adUnitId };
+			if (!loaded) unheard = new AdFailedToLoadEventArgs { Message = "No fill" };
 		}
 
 		void Answer () {

@@ -54,10 +54,7 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject;
-		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-
-		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }
+		public string tag { get { return gameObject.tag; } }
 	}
 
 	public class Behaviour : Component { }
