@@ -368,10 +368,11 @@ public class _forEachAdPlugin : MonoBehaviour {
 	public void HandleOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
 		Debug.Log("Admob banner not available");
-		// This handler is attached only to bannerLeft; a failed load there initializes StartApp as
+		// This handler is attached only to bannerLeft; its first failed load initializes StartApp as
 		// the banner fallback.
 		if (!startAppBannerShown) {
 			StartApp.StartAppWrapper.init();
+			startAppBannerShown = true;
 		}
 	}
 
