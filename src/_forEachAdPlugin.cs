@@ -153,11 +153,8 @@ public class _forEachAdPlugin : MonoBehaviour {
 	private void InitNativeLeft(){
 		// The view is created on the first show only; later calls just Show the existing view.
 		if (nativeLeft == null) {
-			string adUnitId = "";
-			adUnitId = nativeLeftIOS;
 			Debug.Log ("Native Left For Andriod");
-			adUnitId = nativeLeftAndriod;
-			nativeLeft = new BannerView (adUnitId, AdSize.MediumRectangle, AdPosition.BottomLeft);
+			nativeLeft = new BannerView (nativeLeftAndriod, AdSize.MediumRectangle, AdPosition.BottomLeft);
 			AdRequest request = GetRequest ();
 			nativeLeft.LoadAd (request);
 		}
@@ -165,11 +162,8 @@ public class _forEachAdPlugin : MonoBehaviour {
 
 	private void InitNativeRight(){
 		if (nativeRight == null) {
-			string adUnitId = "";
-			adUnitId = nativeRightIOS;
-			adUnitId = nativeRightAndriod;
 			Debug.Log ("Native Right For Andriod");
-			nativeRight = new BannerView (adUnitId, AdSize.MediumRectangle, AdPosition.BottomRight);
+			nativeRight = new BannerView (nativeRightAndriod, AdSize.MediumRectangle, AdPosition.BottomRight);
 			AdRequest request = GetRequest ();
 			nativeRight.LoadAd (request);
 		}
