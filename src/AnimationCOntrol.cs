@@ -16,10 +16,10 @@ public class AnimationCOntrol : MonoBehaviour
 
         // Each entry needs an Animator and a NavMeshAgent, or the loop throws and later entries
         // stay idle.
-        foreach (GameObject Anime in Animator)
+        foreach (GameObject character in Animator)
         {
-            Anime.GetComponent<Animator>().SetBool("IsWalking", true);
-            Anime.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(target.position);
+            character.GetComponent<Animator>().SetBool("IsWalking", true);
+            character.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(target.position);
         }
     }
 }

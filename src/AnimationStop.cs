@@ -12,10 +12,10 @@ public class AnimationStop : MonoBehaviour
 
     public void CharacterStop()
     {
-        foreach (GameObject Anim in Animat)
+        foreach (GameObject character in Animat)
         {
             // This only redirects the agents and leaves the IsWalking flag untouched.
-            Anim.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(target.position);
+            character.GetComponent<UnityEngine.AI.NavMeshAgent>().SetDestination(target.position);
         }
     }
 }
