@@ -10,8 +10,8 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests {
-	public JobTests () {
+public class GameTests {
+	public GameTests () {
 		_forEachAdPlugin.Instance = null;
 		Advertisement.gameId = null;
 		Advertisement.viewerSkips = false;
